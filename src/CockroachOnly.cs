@@ -46,9 +46,10 @@ public class CockroachOnly : MonoBehaviour
         sceneMaster.PauseGame(true);
         mVidPlayer.renderMode = VideoRenderMode.CameraNearPlane;
 
-        yield return new WaitUntil(() => mVidPlayer.isPlaying);
+        yield return new WaitUntil(() => !mVidPlayer.isPlaying);
         SceneManager.LoadScene("MainScene");
 
         mVidPlayer.renderMode = VideoRenderMode.APIOnly;
+        sceneMaster.PauseGame(false);
     }
 }
