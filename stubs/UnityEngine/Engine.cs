@@ -106,7 +106,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { ForceSoftware }
 
     public enum CursorLockMode { None, Locked }
 
