@@ -152,9 +152,7 @@ public static class Game
         meow.clip = new AudioClip { name = "meow", frames = 20 };
         meow.playOnAwake = false;
 
-        VideoPlayer fail = Spot<CockroachOnly>("Cockroach").gameObject.AddComponent<VideoPlayer>();
-        fail.clip = Clip("cockroach");
-        fail.playOnAwake = false;
+        Spot<CockroachOnly>("Cockroach").failAnim = Clip("cockroach");
 
         if (SceneManager.GetActiveScene().name == "Level_4")
         {

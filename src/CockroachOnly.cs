@@ -17,7 +17,7 @@ public class CockroachOnly : MonoBehaviour
     {
         sceneMaster = FindObjectOfType<SceneMaster>();
         mSprite = gameObject.GetComponent<SpriteRenderer>();
-        mVidPlayer = gameObject.GetComponent<VideoPlayer>();
+        mVidPlayer = sceneMaster.GetComponent<VideoPlayer>();
         mSprite.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
     }
 
@@ -36,11 +36,12 @@ public class CockroachOnly : MonoBehaviour
     // event on mouse clicked
     private void OnMouseDown()
     {
-        StartCoroutine(PlayAnim());
+        sceneMaster.StartCoroutine(PlayAnim());
     }
 
     IEnumerator PlayAnim()
     {
+        mVidPlayer.clip = failAnim;
         mVidPlayer.Play();
         yield return new WaitUntil(() => mVidPlayer.isPlaying);
         sceneMaster.PauseGame(true);

@@ -53,7 +53,7 @@ public class NekoOnly : MonoBehaviour
         if (!isPlaying)
         {
             mNekoAudio.Play();
-            StartCoroutine(NekoAudioLock());
+            sceneMaster.StartCoroutine(NekoAudioLock());
         }
     }
 

@@ -166,6 +166,8 @@ public class GameTests
         Game.Do("click");
         Game.Do("wait 1");
         Assert.False(Shown("Neko"));
+        Find("Cup");
+        Game.Do("hover Neko");
         Game.Do("click");
         Game.Do("wait 25");
         Game.Do("click");
@@ -187,10 +189,9 @@ public class GameTests
         Assert.True(Shown("Cockroach"));
         Game.Do("leave");
         Assert.False(Shown("Cockroach"));
-        VideoPlayer fail = Get<VideoPlayer>("Cockroach");
         Game.Do("hover Cockroach");
         Game.Do("click");
-        Assert.True(fail.isPlaying);
+        Assert.Equal(("cockroach", true), (Manager.clip.name, Manager.isPlaying));
         AssertPaused(true);
         Game.Do("wait 25");
         Assert.Equal("Level_1", Scene);
