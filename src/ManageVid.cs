@@ -27,10 +27,10 @@ public class ManageVid : MonoBehaviour
             rt = new RenderTexture(Screen.width, Screen.height, 32);
         }
         mVidPlayer = gameObject.GetComponent<VideoPlayer>();
-        RawImage mImg = gameObject.GetComponent<RawImage>();
+        RawImage raw_image = gameObject.GetComponent<RawImage>();
 
         mVidPlayer.targetTexture = rt;
-        mImg.texture = rt;
+        raw_image.texture = rt;
 
         mCrossScenes = FindObjectOfType<CrossScenes>();
 
